@@ -28,5 +28,15 @@ namespace AT288Lib.Net
         /// </summary>
         Kill,
 
+        /// <summary>
+        /// Unlock의 다른 이름: GetLockMask가 이 필드를 마스크에 넣음
+        /// </summary>
+        Readable = Unlock,
+
+        /// <summary>
+        /// Lock의 다른 이름: GetLockMask가 이 필드를 마스크에 넣음
+        /// </summary>
+        Writable = Lock,
+
     }
 }

@@ -7,7 +7,6 @@ using AT288Lib.Net.Exceptions;
 
 using System.IO.Ports;
 using InTheHand.Net.Bluetooth;
-using InTheHand.Net.Ports;
 using System.Net.Security;
 using System.Threading;
 
@@ -105,7 +104,7 @@ namespace AT288Lib.Net
         private InventoryType m_InventoryType;
         private TagType m_TagType = TagType.ISO18000_6C_GEN2;
 
-        private AT288Lib.Net.DevInterface.Device m_Device;
+        private global::AT288Lib.Net.DevInterface.Device m_Device;
         private ModuleAT288 m_Module;
 
         private String m_strVersion;

@@ -1309,7 +1309,7 @@ namespace AT288Lib.Net.protocol
                         //Tag Type
                         case PROPEX_TAG_TYPE:
                             {
-                                m_TagType = Convert.ToInt32(strData) == 0 ? TagType.ISO18000_6C_GEN2 : TagType.EPCC1G2;
+                                m_TagType = Convert.ToInt32(strData) == 0 ? TagType.ISO18000_6C_GEN2 : TagType.ISO18000_6B;
                                 ATrace.WriteLine("PROPEX_TAG_TYPE ::::::::::::::::: " + m_TagType.ToString() + ",  data :::: " + strData);
                                 m_Device.Callback(m_Device.DeviceState, prefix, command, strData, 4);
 
@@ -1411,7 +1411,7 @@ namespace AT288Lib.Net.protocol
                         // Outside Administrator mode the reported length is two less than the
                         // payload. The last two characters are left for the callback to ignore.
                         case PROPEX_NATIONAL_CODE:
-                            if (m_AccessMode == AccessModeType.Administrator)
+                            if (m_AccessMode == AccessModeType.Admin)
                             {
                                 m_Device.Callback(m_Device.DeviceState, prefix, command, strData, nLength);
                             }

@@ -165,7 +165,7 @@ namespace SelbeNia.Util
                         // start => front < m_Data.Length
                         Array.Copy(m_Data, start, data, 0, count);
                     }
-                    else if (start >= m_nFront && start < m_Data.Length && end >= 0 && end < m_nTail)
+                    else if (start >= m_nFront && start < m_Data.Length && end >= 0 && end <= m_nTail)
                     {
                         // start => front < tail
                         // front < m_Data.Length
@@ -173,7 +173,7 @@ namespace SelbeNia.Util
                         Array.Copy(m_Data, start, data, 0, size);
                         Array.Copy(m_Data, 0, data, size, data.Length - size);
                     }
-                    else if (start >= 0 && start < m_nTail && end >= 0 && end < m_nTail)
+                    else if (start >= 0 && start < m_nTail && end >= 0 && end <= m_nTail)
                     {
                         // start => front < tail < m_Data.Length
                         Array.Copy(m_Data, start, data, 0, count);

@@ -158,7 +158,7 @@ namespace AT288Lib.Net
         public CommandType State { get { return m_State; } }  // nType.Disconnected, nType.Connected, nType.Busy
         public Boolean IsOpened { get { return m_Device != null; } }
 
-        public String Version { get { return m_strVersion; } }
+        public String Version { get { return mFirmwareVersion; } }
         public String Address { get { return m_strAddress; } }
 
         public Boolean IsAT288N { get { return m_isAT288N; } }

@@ -60,8 +60,8 @@ namespace AT288Lib.Net.DevInterface {
         bool connected;
 
         /// <summary>
-        /// Returns true even if the loop was left by a failed EndConnect, because that failure does
-        /// not throw here; only a throw from parsing or BeginConnect can return false.
+        /// Returns false when the address does not parse, the dial cannot start, or EndConnect
+        /// reports a failed connect.
         /// </summary>
         public override bool Connect(string address, int baudrate)
         {
@@ -81,16 +81,14 @@ namespace AT288Lib.Net.DevInterface {
                         break;   
                     }
                 }
+                if (!connected) { m_Client = null; return false; }
 
             }
             catch (Exception ex) 
             {
                 ATrace.WriteLine("ERROR. Failed to connect bluetooth ({0}) - [{1}]", m_strAddress, ex.Message);
                 m_Client = null;
-                // The state starts as Disconnected, so an exception here usually falls through and
-                // the method still reports success with m_Client set to null.
-                if (m_state != CommandType.Disconnected) return false;
-            
+                return false;
             }
 
             m_isConnected = 1;
@@ -98,6 +96,7 @@ namespace AT288Lib.Net.DevInterface {
             m_state = CommandType.Connected;
             char cType = Convert.ToChar(0x02);        
             string strData = cType.ToString();        
+            Callback(m_state, m_commandType, 'A', strData, m_length);
             return true;
 
         }
@@ -123,6 +122,7 @@ namespace AT288Lib.Net.DevInterface {
                 m_state = CommandType.Disconnected;
                 char cType = Convert.ToChar(0x01);
                 string strData = cType.ToString();
+                Callback(m_state, '>', 'A', strData, 4);
             }
         }
 
@@ -135,6 +135,7 @@ namespace AT288Lib.Net.DevInterface {
                 ATrace.WriteLine("Write m_Client.Connected == false");
                 char cType = Convert.ToChar(0x01);
                 string strData = cType.ToString();
+                Callback(CommandType.Disconnecting, '>', 'A', strData, 4);
                 return false;
             }
 

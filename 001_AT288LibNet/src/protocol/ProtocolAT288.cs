@@ -231,6 +231,8 @@ namespace AT288Lib.Net.protocol
 
             pro_State = CommandType.Connected;
 
+            // Set before the thread starts, so a Stop right after Start ends the worker.
+            m_isExitRecvThread = true;
             this.m_RecvThread = new Thread(new ThreadStart(ReceiveWorker));
             this.m_RecvThread.Start();
 
@@ -809,10 +811,8 @@ namespace AT288Lib.Net.protocol
                 }
 
                 // Watching is started on every send except stop, buzzer ('b'), save option and a
-                // few set-property writes. The cast means m_Device must be a SerialPortDevice
-                // here. Any other device type throws InvalidCastException, which lands in the
-                // catch and makes the send fail.
-                if (isFlushrequire)
+                // few set-property writes. Only a serial device has a watcher.
+                if (isFlushrequire && m_Device is SerialPortDevice)
                 {
                     ((SerialPortDevice)m_Device).StartWatching();
                 }
@@ -845,7 +845,6 @@ namespace AT288Lib.Net.protocol
             int dequeueEnd = 0;
 
             byte[] dequeueData = null;
-            m_isExitRecvThread = true;
 
             while (m_isExitRecvThread)
             {

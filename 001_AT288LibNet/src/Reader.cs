@@ -182,6 +182,18 @@ namespace AT288Lib.Net
         /// <param name="path">trace file path</param>
         public static void InitTrace(String moduleName, Int32 level, String path, TraceFlags flags)
         {
+            // ATrace writes through System.Diagnostics.Trace; each flag adds one listener.
+            if ((flags & TraceFlags.Console) != 0)
+            {
+                System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.ConsoleTraceListener());
+            }
+            if ((flags & (TraceFlags.FileDays | TraceFlags.FileHours)) != 0)
+            {
+                String stamp = DateTime.Now.ToString((flags & TraceFlags.FileHours) != 0 ? "yyyyMMddHH" : "yyyyMMdd");
+                String file = System.IO.Path.Combine(path, String.Format("{0}_{1}.log", moduleName, stamp));
+                System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(file));
+                System.Diagnostics.Trace.AutoFlush = true;
+            }
         }
 
         /// <summary>
@@ -802,7 +814,7 @@ namespace AT288Lib.Net
         /// <param name="timeout">value (3 seconds)</param>
         public void SetTimeout(int timeout)
         {
-            var device = m_Device;
+            m_Module.ResonseTime = timeout;
         }
 
         /// <summary>

@@ -18,9 +18,7 @@ namespace SelbeNia.Util
         {
             if (data == null) { return ""; }
             StringBuilder strb = new StringBuilder();
-            // Stops at index length, not offset + length, so with a nonzero offset fewer bytes
-            // than length are printed.
-            for (int i = offset; i < length; i++)
+            for (int i = offset; i < offset + length; i++)
             {
                 if (i > offset) { strb.Append(" "); }
                 strb.Append(data[i].ToString(format));

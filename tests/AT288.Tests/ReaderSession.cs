@@ -32,16 +32,27 @@ namespace AT288.Tests
                              string deviceVersion = ReaderStandIn.DEFAULT_DEVICE_VERSION,
                              int framePause = ReaderStandIn.DEFAULT_FRAME_PAUSE)
         {
-            Device = new ReaderStandIn(0, firmwareVersion, deviceVersion, framePause);
+            Device = StartDevice(firmwareVersion, deviceVersion, framePause);
             Device.CommandReceived += command => Add(Commands, command);
-            Device.Start();
-            Environment.SetEnvironmentVariable(BluetoothClient.ENDPOINT_SETTING, IPAddress.Loopback + ":" + Device.Port);
 
             Reader.Action += (sender, e) => Add(Actions, e.Command);
             Reader.Response += (sender, e) => Add(Responses, e);
             Reader.ReadTag += (sender, e) => Add(Tags, e);
             Reader.Property += (sender, e) => Add(Properties, e);
             Reader.PropertyEx += (sender, e) => Add(PropertiesEx, e);
+        }
+
+        /// <summary>
+        /// Starts a reader stand-in on a free port and points the Bluetooth stand-in at it.
+        /// </summary>
+        public static ReaderStandIn StartDevice(string firmwareVersion = ReaderStandIn.DEFAULT_FIRMWARE,
+                                                string deviceVersion = ReaderStandIn.DEFAULT_DEVICE_VERSION,
+                                                int framePause = ReaderStandIn.DEFAULT_FRAME_PAUSE)
+        {
+            ReaderStandIn device = new ReaderStandIn(0, firmwareVersion, deviceVersion, framePause);
+            device.Start();
+            Environment.SetEnvironmentVariable(BluetoothClient.ENDPOINT_SETTING, IPAddress.Loopback + ":" + device.Port);
+            return device;
         }
 
         public ReaderSession Connect()

@@ -110,17 +110,19 @@ namespace AT288.Tests
                 graphics.Clear(Color.White);
                 graphics.FillRectangle(Brushes.Red, 4, 4, 8, 8);
             }
-            Bitmap target = new Bitmap(16, 16);
+            // The image is drawn centred: at (8, 8) in a 32-pixel control.
+            Bitmap target = new Bitmap(32, 32);
             using (PaintedProgress progress = new PaintedProgress())
             using (Graphics graphics = Graphics.FromImage(target))
             {
-                progress.ClientSize = new Size(16, 16);
+                progress.ClientSize = new Size(32, 32);
                 progress.Image = image;
                 graphics.Clear(Color.Blue);
                 progress.PaintOn(graphics);
             }
 
-            Assert.Equal(Color.Red.ToArgb(), target.GetPixel(8, 8).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), target.GetPixel(16, 16).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), target.GetPixel(9, 9).ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), target.GetPixel(1, 1).ToArgb());
         }
     }

@@ -83,8 +83,8 @@ namespace AT288Demo.Net.Custom
 
                 pe.Graphics.DrawImage(
                             bmp,
-                            ClientRectangle,
-                            x, y, m_Image.Width, m_Image.Height,
+                            new Rectangle(x, y, m_Image.Width, m_Image.Height),
+                            0, 0, m_Image.Width, m_Image.Height,
                             GraphicsUnit.Pixel,
                             imageAttributes);
             }

@@ -247,13 +247,13 @@ namespace AT288Reader
         private void InventoryRound(char command, string mask, string[] filter)
         {
             if (command == 'a' || command == 'b') return;
+            string storedMode = PropertyEx('6');
+            string show = PropertyEx('8');
             foreach (Tag tag in m_Tags)
             {
                 if (tag.Killed || !Selected(tag, mask) || (filter != null && !filter.Any(m => Selected(tag, m)))) continue;
-                string storedMode = PropertyEx('6');
                 if (storedMode == "0")
                 {
-                    string show = PropertyEx('8');
                     Send(">T" + (show == "1" || show == "3" ? PropertyEx('s') + "," : "") + tag.PcEpc);
                 }
                 else

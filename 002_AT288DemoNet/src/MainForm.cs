@@ -57,6 +57,7 @@ namespace AT288Demo.Net
 
         private void btnConnect_Click(object sender, EventArgs e)
         {
+            m_strResponse = "";
             // Bluetooth dials an address, USB opens a serial port name.
             bool connected = (ConnectType)this.cbConnection.SelectedIndex == ConnectType.Bluetooth
                 ? m_Reader.ConnectBluetooth(this.txtAddress.Text, BAUDRATE)

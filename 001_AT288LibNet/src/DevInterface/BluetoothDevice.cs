@@ -26,7 +26,7 @@ namespace AT288Lib.Net.DevInterface {
             m_Client = null;
             m_isConnected = 0;
             // Connect spins while this flag is true; only EndConnect clears it, on a failed
-            // connect, and nothing sets it back to true afterwards.
+            // connect, and Connect sets it again before each dial.
             connected = true;
         }
 
@@ -67,6 +67,7 @@ namespace AT288Lib.Net.DevInterface {
         {
 
             m_strAddress = address;
+            connected = true;
 
             try {
                 BluetoothEndPoint epRemote = new BluetoothEndPoint(BluetoothAddress.Parse(m_strAddress), BluetoothService.SerialPort);
@@ -81,12 +82,13 @@ namespace AT288Lib.Net.DevInterface {
                         break;   
                     }
                 }
-                if (!connected) { m_Client = null; return false; }
+                if (!connected) { m_Client.Close(); m_Client = null; return false; }
 
             }
             catch (Exception ex) 
             {
                 ATrace.WriteLine("ERROR. Failed to connect bluetooth ({0}) - [{1}]", m_strAddress, ex.Message);
+                if (m_Client != null) m_Client.Close();
                 m_Client = null;
                 return false;
             }
@@ -128,9 +130,8 @@ namespace AT288Lib.Net.DevInterface {
 
         public override bool Write(byte[] data)
         {
-            // Throws NullReferenceException if Connect failed or Disconnect already ran, since
-            // m_Client is then null.
-            if (!m_Client.Connected)
+            // After a failed Connect or a Disconnect m_Client is null, and the write is refused.
+            if (m_Client == null || !m_Client.Connected)
             {
                 ATrace.WriteLine("Write m_Client.Connected == false");
                 char cType = Convert.ToChar(0x01);
@@ -205,11 +206,13 @@ namespace AT288Lib.Net.DevInterface {
 
         private void EndSend(IAsyncResult ar)
         {
-            if (!m_Client.Connected)
+            // A Disconnect while the send was pending leaves m_Client null.
+            BluetoothClient client = m_Client;
+            if (client == null || !client.Connected)
                 return;
 
             try {
-                m_Client.Client.EndSend(ar);
+                client.Client.EndSend(ar);
             }
             catch (Exception ex){
                 ATrace.WriteLine("ERROR. Failed to write data () - [{0}]", ex.Message);

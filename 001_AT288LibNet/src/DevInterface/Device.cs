@@ -157,9 +157,11 @@ namespace AT288Lib.Net.DevInterface
             {
                 try
                 {
-                    // Delegate BeginInvoke runs the handler on a pool thread; the caller does not
-                    // wait, and order between two callbacks is not guaranteed.
-                    AT288Handler.BeginInvoke(state, commandType, eventType, buf, length, m_fnEndCallback, null);
+                    // Delegate BeginInvoke runs each handler on a pool thread; the caller does not
+                    // wait, and order between two callbacks is not guaranteed. Each handler goes
+                    // with its call, so EndCallBack ends it on the same delegate.
+                    foreach (AT288Handler handler in AT288Handler.GetInvocationList())
+                        handler.BeginInvoke(state, commandType, eventType, buf, length, m_fnEndCallback, handler);
                 }
                 catch (Exception ex)
                 {
@@ -201,7 +203,7 @@ namespace AT288Lib.Net.DevInterface
             {
                 // Needed to release the async call; exceptions thrown by the handler surface here
                 // and are only logged.
-                AT288Handler.EndInvoke(ar);
+                ((AT288Handler)ar.AsyncState).EndInvoke(ar);
             }
             catch (Exception ex)
             {

@@ -102,7 +102,7 @@ namespace AT288Lib.Net.DevInterface
 
 
 
-            // Write checks this snapshot, not the live port, so it stays true after Disconnect.
+            // Write checks this snapshot, not the live port; Disconnect clears it.
             m_isOpened = m_Port.IsOpen;
 
             // Starts the watcher thread, but it only times out after StartWatching sets a start
@@ -130,6 +130,7 @@ namespace AT288Lib.Net.DevInterface
                 m_Port.PinChanged -= m_fnPinChanged;
 
                 m_Port = null;
+                m_isOpened = false;
                 m_state = CommandType.Disconnected;
                 if (DEBUG_LOG) ATrace.WriteLine("INFO. Close Serial Port ({0})", m_strPortName);
             }
@@ -173,9 +174,7 @@ namespace AT288Lib.Net.DevInterface
             catch (Exception ex)
             {
                 ATrace.WriteLine("ERROR. Failed to write serial port ({0}) - [{1}]", data.Length, ex.Message);
-                // When the state is already Disconnected, a failed write falls through and returns
-                // true.
-                if (m_state != CommandType.Disconnected) return false;
+                return false;
             }
 
             m_state = CommandType.Connected;
@@ -234,7 +233,8 @@ namespace AT288Lib.Net.DevInterface
                 length = m_Port.Read(m_RecvBuffer, 0, m_RecvBuffer.Length);
                 // Any received data clears the pending timeout, so one timeout covers one request
                 // awaiting a reply.
-                mWatcher.reset();
+                // Data can arrive before Connect has made the watcher.
+                if (mWatcher != null) mWatcher.reset();
             }
             catch (Exception ex)
             {
@@ -286,14 +286,14 @@ namespace AT288Lib.Net.DevInterface
 
             public void start()
             {
-                // TickCount can be zero or negative, in which case isWatching stays false and no
-                // timeout is raised.
+                // TickCount turns negative after about 24.9 days of uptime, which still watches;
+                // only a start exactly at zero is missed.
                 mTick = System.Environment.TickCount;
             }
 
             private Boolean isWatching()
             {
-                return mTick > 0;   
+                return mTick != 0;
             }
 
             private int getElapsedTime()

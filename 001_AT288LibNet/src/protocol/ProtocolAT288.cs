@@ -173,6 +173,7 @@ namespace AT288Lib.Net.protocol
             m_lstPackQueue = new List<Packet>();
 
             m_nTimeout = DEFAULT_TIMEOUT;
+            m_nMaxTimeout = DEFAULT_TIMEOUT;
             m_LastCommand = ActionType.None;
             m_readMemoryData = "";
             pro_State = CommandType.Disconnected;
@@ -257,12 +258,14 @@ namespace AT288Lib.Net.protocol
             }
 
             // Once the accumulated time reaches m_nMaxTimeout, the watch is disarmed and state
-            // becomes Timeout. All queued chunk commands are dropped, and a StopOperation callback
-            // is raised with a one-character payload of code 4.
+            // becomes Timeout. All queued chunk commands are dropped, the read/write flag is
+            // cleared, and a StopOperation callback is raised with a one-character payload of
+            // code 4.
             if (m_nWatchTime >= m_nMaxTimeout)
             {
                 m_nWatchTime = -1;
                 pro_State = CommandType.Timeout;
+                m_ReadWriteOperation = false;
                 char ch = System.Convert.ToChar(4);
                 String packet = ch.ToString();
                 RemoveAllCommand();
@@ -904,15 +907,16 @@ namespace AT288Lib.Net.protocol
         #region Handler
         /// <summary>
         /// Registers a waiter and blocks for up to m_nTimeout ms. On timeout it returns null and
-        /// the waiter stays in m_lstPackQueue. A later reply can then still match and signal it.
+        /// the waiter leaves m_lstPackQueue, so a later reply can't be taken by it.
         /// </summary>
         private string WaitResponse(Char cmd, Char subCmd)
         {
             Packet packet = new Packet(cmd, subCmd);
-            m_lstPackQueue.Add(packet);
+            lock (m_lstPackQueue) m_lstPackQueue.Add(packet);
 
             if (packet.Wait(this.m_nTimeout) == false)
             {
+                lock (m_lstPackQueue) m_lstPackQueue.Remove(packet);
                 ATrace.WriteLine("ERROR. WaitResponse({0:X02}, {1:X02}) - Failed to timeout",
                                                                             cmd, subCmd);
                 return null;
@@ -925,10 +929,11 @@ namespace AT288Lib.Net.protocol
         private string WaitResponse(Char cmd)
         {
             Packet packet = new Packet(cmd);
-            m_lstPackQueue.Add(packet);
+            lock (m_lstPackQueue) m_lstPackQueue.Add(packet);
 
             if (packet.Wait(this.m_nTimeout) == false)
             {
+                lock (m_lstPackQueue) m_lstPackQueue.Remove(packet);
                 ATrace.WriteLine("ERROR. WaitResponse({0}) - Failed to timeout", cmd);
                 return null;
             }
@@ -941,10 +946,11 @@ namespace AT288Lib.Net.protocol
         private string WaitResponse(String szCommand)
         {
             Packet packet = new Packet(szCommand);
-            m_lstPackQueue.Add(packet);
+            lock (m_lstPackQueue) m_lstPackQueue.Add(packet);
 
             if (packet.Wait(this.m_nTimeout) == false)
             {
+                lock (m_lstPackQueue) m_lstPackQueue.Remove(packet);
                 ATrace.WriteLine("ERROR. WaitResponse({0}) - Failed to timeout", szCommand);
                 return null;
             }
@@ -965,6 +971,7 @@ namespace AT288Lib.Net.protocol
         {
 
             if (DEBUG_LOG) ATrace.WriteLine(">>> Protocol::setWriteResponse({0}, {1})", cmd, data);
+            lock (m_lstPackQueue)
             foreach (Packet packet in m_lstPackQueue)
             {
                 if (cmd == ACT_Response)
@@ -987,6 +994,7 @@ namespace AT288Lib.Net.protocol
         {
             if (DEBUG_LOG) ATrace.WriteLine(">>> Protocol::SetResponseEX({0}, {1})", cmd, data);
 
+            lock (m_lstPackQueue)
             foreach (Packet packet in m_lstPackQueue)
             {
                 if (packet.Command == cmd)
@@ -1010,6 +1018,7 @@ namespace AT288Lib.Net.protocol
         {
             if (DEBUG_LOG) ATrace.WriteLine(">>> Protocol::SetResponse({0}, {1})", cmd, data);
 
+            lock (m_lstPackQueue)
             foreach (Packet packet in m_lstPackQueue)
             {
                 if (packet.SubCommand == cmd)
@@ -1095,6 +1104,8 @@ namespace AT288Lib.Net.protocol
                                 nState = Convert.ToInt32(strData, 16);
 
                                 if (DEBUG_LOG) ATrace.WriteLine(">>> Protocol::ACT_Response({0})", nState);
+                                // A result releases a waiter that InventorySendPacket registered.
+                                if (m_lstPackQueue.Count > 0) setWriteResponse(command, strData);
 
                                 if ((pro_State == CommandType.WriteMemory) || (pro_State == CommandType.ReadMemory))
                                 {
@@ -1520,7 +1531,7 @@ namespace AT288Lib.Net.protocol
             while (allcommand)
             {
                 // With neither model flag set, the loop exits with an empty queue. The first
-                // command is then null, and that null is handed to InventoryPacket.
+                // command is then null, and the method returns false with nothing sent.
                 if (m_isAT288N)
                 {
                     // 0x40 is 64, the same limit as MAX_READ_WORD.
@@ -1616,7 +1627,7 @@ namespace AT288Lib.Net.protocol
             string first = GetCommand();
             {
                 m_pBuffer = new byte[MAX_BUFFER];
-                if (InventoryPacket(first) != ResultCode.Success)
+                if (first == null || InventoryPacket(first) != ResultCode.Success)
                 {
                     ATrace.WriteLine("<<<ERROR. Protocol::InventoryMemory PostPacket Error");
                     return false;
@@ -2073,7 +2084,7 @@ namespace AT288Lib.Net.protocol
 
             }
             String first = GetCommand();
-            if (InventoryPacket(first) != ResultCode.Success)
+            if (first == null || InventoryPacket(first) != ResultCode.Success)
             {
                 ATrace.WriteLine("<<<Error, Protocol::InventoryMemory PostPacket Error");
                 return false;

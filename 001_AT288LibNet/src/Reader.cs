@@ -108,7 +108,7 @@ namespace AT288Lib.Net
         private ModuleAT288 m_Module;
 
         private String m_strVersion;
-        private static AT288Handler m_fnCallback = null;
+        private AT288Handler m_fnCallback = null;
         private ResultCode m_LastResultCode;
         private string m_strAddress;
 
@@ -224,14 +224,14 @@ namespace AT288Lib.Net
             m_Device.AT288Handler += m_fnCallback;
 
             // The state becomes Connected and the module is started before Connect is attempted. A
-            // failed Connect therefore returns false with the state still Connected and m_Device
-            // set, so Close is still needed.
+            // failed Connect closes them again, so the reader is Disconnected and may open anew.
             m_State = CommandType.Connected;
             m_Module.Start(m_Device, this);
 
             if (m_Device.Connect(portName, baudRate) == false)
             {
                 ATrace.WriteLine("ERROR.  Failed to ConnectSerialPort({0}, {1})", portName, baudRate);
+                Close();
                 return false;
             }
 
@@ -260,6 +260,7 @@ namespace AT288Lib.Net
             if (m_Device.Connect(address, baudRate) == false)
             {
                 ATrace.WriteLine("ERROR.  Failed to ConnectBluetooth({0}, {1})", address, baudRate);
+                Close();
                 return false;
             }
 
@@ -352,11 +353,11 @@ namespace AT288Lib.Net
 
             if (m_InventoryType == InventoryType.Multiple)
             {
-                InventoryMultiple(lpszMask);
+                if (!InventoryMultiple(lpszMask)) return false;
             }
             else if (m_InventoryType == InventoryType.Single)
             {
-                InventorySingle(lpszMask);
+                if (!InventorySingle(lpszMask)) return false;
             }
 
             if (DEBUG_LOG) ATrace.WriteLine("<<< CReader::Inventory({0})", lpszMask);
@@ -1180,10 +1181,9 @@ namespace AT288Lib.Net
             catch (AT288Exception ex)
             {
                 ATrace.WriteLine("ERROR. CReader::GetGlobalBand() - Failed to get GetGlobalBand - [{0}]", ex.Message);
+                return GlobalBandType.Error;
             }
 
-            // On an AT288Exception, searchGlobalFrequency stays null and converts to 0, which is
-            // then returned as band 0.
             return (GlobalBandType)Convert.ToInt32(searchGlobalFrequency);
         }
 
@@ -1216,6 +1216,7 @@ namespace AT288Lib.Net
             catch (AT288Exception ex)
             {
                 ATrace.WriteLine("ERROR. CReader::SetGlobalBand({0}) - Failed to get SetGlobalBand - [{0}]", ex.Message);
+                return false;
             }
 
             ATrace.WriteLine("<<< CReader::SetGlobalBand({0})", type);
@@ -2153,6 +2154,7 @@ namespace AT288Lib.Net
             catch (AT288Exception ex)
             {
                 ATrace.WriteLine("ERROR. CReader::GetSelectionBank() - Failed to get GetSelectionBank - [{0}]", ex.Message);
+                return MemoryType.Error;
             }
             return (MemoryType)Convert.ToInt32(bank);
         }
@@ -2900,6 +2902,7 @@ namespace AT288Lib.Net
             catch (AT288Exception ex)
             {
                 ATrace.WriteLine("ERROR. CReader::SetPowerEx() - Failedo get SetPowerEx - [{0}]", ex.Message);
+                return false;
             }
 
             return true;
@@ -3479,6 +3482,8 @@ namespace AT288Lib.Net
             catch (AT288Exception ex)
             {
                 ATrace.WriteLine("ERROR. CReader::RequestStoredInventoryList() - Failedo get RequestStoredInventoryList - [{0}]", ex.Message);
+                m_State = CommandType.StopOperation;
+                return false;
             }
             ATrace.WriteLine("<<< CReader::RequestStoredInventoryList()");
 
@@ -4199,11 +4204,12 @@ namespace AT288Lib.Net
                             // numbering; for example, a reported 1 becomes 2.
                             nResID = Convert.ToInt32(buf);
                             // mFirmwareVersion is filled in Activate. A GlobalBand reply arriving
-                            // before that, or after a failed version read, finds it null, and
-                            // Substring(0, 2) also needs at least two characters.
-                            if (!mFirmwareVersion.Substring(0, 1).Equals("T") &&
-                                !mFirmwareVersion.Substring(0, 1).Equals("R") &&
-                                !mFirmwareVersion.Substring(0, 2).Equals("ma"))
+                            // before that, or after a failed version read, finds it null and is
+                            // reported as it came.
+                            if (mFirmwareVersion != null &&
+                                !mFirmwareVersion.StartsWith("T") &&
+                                !mFirmwareVersion.StartsWith("R") &&
+                                !mFirmwareVersion.StartsWith("ma"))
                             {
                                 switch (nResID)
                                 {
@@ -4265,11 +4271,8 @@ namespace AT288Lib.Net
 
                 case COMMANDTYPE_EXTENSION:
                 {
-                    // The cached m_TagType and m_InventoryType are updated only inside this block.
-                    // With no PropertyEx subscriber, those caches stay at their defaults (Gen2,
-                    // Multiple).
-                    if (this.PropertyEx == null) break;
-
+                    // The cached m_TagType and m_InventoryType and the Busy release are updated
+                    // here whether or not a PropertyEx subscriber exists.
                     PropertyExType type = (PropertyExType)eventType;
                     PropertyExEventArgs e = null;
 

@@ -19,6 +19,7 @@ namespace AT288Lib.Net
                 case ResultCode.InsufficientPower: return "Insufficient Power";
                 case ResultCode.NonSpecificError: return "Non-Specific Error";
                 case ResultCode.Timeout: return "TimeOut";
+                case ResultCode.NotSupported: return "Not Supported";
                 case ResultCode.AckHearteat: return "AckHearteat Error";
                 
                 default:

@@ -64,8 +64,6 @@ namespace AT288Demo.Net
                 : m_Reader.Open(this.txtAddress.Text, BAUDRATE);
             if (!connected)
             {
-                // A failed connect leaves the device open until Close.
-                m_Reader.Close();
                 this.ShowStatus(m_Reader.State.ToString(), "Failed to connect " + this.txtAddress.Text);
             }
         }

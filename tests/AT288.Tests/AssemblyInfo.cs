@@ -1,4 +1,5 @@
 using Xunit;
 
-// Reader keeps its device callback in a static field, so only one reader may run at a time.
+// The Bluetooth stand-in takes its endpoint from one process-wide setting, so only one reader may
+// run at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using AT288Lib.Net;
+using AT288Lib.Net.DevInterface;
 using InTheHand.Net.Sockets;
 using Xunit;
 using static AT288.Tests.ReaderSession;
@@ -15,8 +17,11 @@ namespace AT288.Tests
         [Fact]
         public void ConnectActivateAndCloseFollowTheReader()
         {
-            using (ReaderSession session = new ReaderSession("T2.0.1", "tg3.0.0").Activate())
+            using (ReaderSession session = new ReaderSession("T2.0.1", "tg3.0.0"))
             {
+                // Another reader made in the same process takes none of this one's events.
+                new Reader();
+                session.Activate();
                 Reader reader = session.Reader;
                 Assert.Equal(CommandType.Activate, reader.State);
                 Assert.Equal("T2.0.1", reader.Version);
@@ -36,6 +41,9 @@ namespace AT288.Tests
             using (ReaderSession session = new ReaderSession())
             {
                 Assert.False(session.Reader.ConnectBluetooth("00:11:22:33:44", 115200));
+                // A failed connect closes the reader again.
+                Assert.Equal(CommandType.Disconnected, session.Reader.State);
+                Assert.False(session.Reader.IsOpened);
                 session.Reader.Close();
 
                 // A port that was just free: nothing listens there.
@@ -49,6 +57,8 @@ namespace AT288.Tests
 
                 // The serial link cannot run under Mono; what runs is a port that does not exist.
                 Assert.False(session.Reader.Open("/dev/no-such-port", 115200));
+                Assert.Equal(CommandType.Disconnected, session.Reader.State);
+                Assert.False(session.Reader.IsOpened);
                 session.Reader.Close();
                 Assert.False(Has(session.Actions, CommandType.Connected));
             }
@@ -103,9 +113,41 @@ namespace AT288.Tests
             }
         }
 
+        private class IdleDevice : Device
+        {
+            public override string Address { get { return ""; } }
+            public override bool Connect(string address, int baudrate) { return true; }
+            public override void Disconnect() { }
+            public override bool Write(byte[] data) { return true; }
+            public override bool Connected() { return true; }
+            public override int Connecting() { return 1; }
+        }
+
+        [Fact]
+        public void DeviceCallbacksReachEveryHandler()
+        {
+            List<string> calls = new List<string>();
+            Device device = new IdleDevice();
+            device.AT288Handler += (state, commandType, eventType, buf, length) => Add(calls, "first " + buf);
+            device.AT288Handler += (state, commandType, eventType, buf, length) => Add(calls, "second " + buf);
+
+            device.Callback(CommandType.Connected, '>', 'A', "x", 1);
+            WaitFor(() => Count(calls) == 2);
+            Assert.Contains("first x", calls);
+            Assert.Contains("second x", calls);
+        }
+
         [Fact]
         public void AccessLevelsGuardTheBandAndTheAlgorithm()
         {
+            // A band reply before Activate has read the firmware version comes as it is.
+            using (ReaderSession session = new ReaderSession("G1.0.0").Connect())
+            {
+                Assert.Equal(GlobalBandType.Korea, session.Reader.GetGlobalBand());
+                WaitFor(() => Last(session.Properties, e => e.Property == PropertyType.GlobalBand) != null);
+                Assert.Equal(GlobalBandType.Korea, Last(session.Properties, e => e.Property == PropertyType.GlobalBand).GlobalBand);
+            }
+
             // A firmware version outside T, R and ma reports the band shifted by one.
             using (ReaderSession session = new ReaderSession("G1.0.0").Activate())
             {

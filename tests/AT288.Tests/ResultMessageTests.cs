@@ -19,7 +19,7 @@ namespace AT288.Tests
         public void ResultCodeLabelsAndExceptionMessagesAgree()
         {
             Assert.Equal("Memory Overrun", ResultCodeHelper.GetString(ResultCode.MemoryOverrun));
-            Assert.Equal(string.Empty, ResultCodeHelper.GetString(ResultCode.NotSupported));
+            Assert.Equal("Not Supported", ResultCodeHelper.GetString(ResultCode.NotSupported));
 
             AT288Exception exception = new AT288Exception(ResultCode.Timeout);
             Assert.Equal(ResultCode.Timeout, exception.ResultCode);

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using AT288Lib.Net;
+using AT288Reader;
 using Xunit;
 using static AT288.Tests.ReaderSession;
 
@@ -65,6 +67,7 @@ namespace AT288.Tests
                 Assert.True(session.Reader.InventoryMultiple(null));
                 Assert.Equal(CommandType.Busy, session.Reader.State);
                 Assert.False(session.Reader.InventoryMultiple(null));
+                Assert.False(session.Reader.Inventory(null));
                 Assert.True(session.Reader.StopOperation());
                 WaitFor(() => Has(session.Actions, CommandType.StopOperation));
                 Assert.Equal(1, session.Commands.Count(command => command == ">f"));
@@ -99,6 +102,14 @@ namespace AT288.Tests
 
                 Assert.False(reader.WriteMemory(MemoryType.User, 0, ""));
                 Assert.Equal(ResultCode.MemoryOverrun, session.Respond(() => reader.WriteMemory(MemoryType.TID, 5, "11112222")));
+            }
+
+            // Before Activate the device version is unknown: there is no chunk size, and nothing is
+            // written.
+            using (ReaderSession session = new ReaderSession().Connect())
+            {
+                Assert.False(session.Reader.WriteMemory(MemoryType.User, 0, "1234"));
+                Assert.Equal(CommandType.StopOperation, session.Reader.State);
             }
 
             // The MA device version writes seven words a chunk.
@@ -178,6 +189,25 @@ namespace AT288.Tests
                 Assert.True(reader.RequestStoredInventoryList());
                 WaitFor(() => Last(session.PropertiesEx, e => e.Property == PropertyExType.GetStoredData) != null);
                 Assert.Equal(0, Last(session.PropertiesEx, e => e.Property == PropertyExType.GetStoredData).Value);
+            }
+
+            // A reader with no PropertyEx subscriber leaves Busy all the same.
+            ReaderStandIn device = StartDevice();
+            Reader plain = new Reader();
+            List<CommandType> actions = new List<CommandType>();
+            plain.Action += (sender, e) => Add(actions, e.Command);
+            try
+            {
+                Assert.True(plain.ConnectBluetooth(ADDRESS, 115200));
+                WaitFor(() => Has(actions, CommandType.Connected));
+                Assert.True(plain.RequestStoredInventoryList());
+                WaitFor(() => plain.State == CommandType.StopOperation);
+                Assert.True(plain.RequestStoredInventoryList());
+            }
+            finally
+            {
+                plain.Close();
+                device.Stop();
             }
         }
     }

@@ -51,8 +51,11 @@ namespace AT288.Tests
             // Every reply of this reader comes 600 ms late.
             using (ReaderSession session = new ReaderSession("T1.0.0", framePause: 600).Connect())
             {
-                session.Reader.SetTimeout(200);
+                session.Reader.SetTimeout(400);
                 Assert.Null(session.Reader.GetFirmwareVersion());
+                // The same request sent again takes the late reply: the one that timed out no
+                // longer waits for it.
+                Assert.Equal("T1.0.0", session.Reader.GetFirmwareVersion());
 
                 session.Reader.SetTimeout(3000);
                 Assert.Equal("T1.0.0", session.Reader.GetFirmwareVersion());

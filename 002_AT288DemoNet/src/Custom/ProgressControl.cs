@@ -30,6 +30,8 @@ namespace AT288Demo.Net.Custom
         {
             set
             {
+                // The old image's animation stops, so its frame callback lets this control go.
+                if (m_Image != null) ImageAnimator.StopAnimate(m_Image, OnFrameChanged);
                 m_Image = value;
 
                 if (m_Image != null)
@@ -87,6 +89,10 @@ namespace AT288Demo.Net.Custom
                             0, 0, m_Image.Width, m_Image.Height,
                             GraphicsUnit.Pixel,
                             imageAttributes);
+
+                imageAttributes.Dispose();
+                buffered.Dispose();
+                bmp.Dispose();
             }
         }
 
@@ -102,6 +108,7 @@ namespace AT288Demo.Net.Custom
             {
                 components.Dispose();
             }
+            if (disposing) this.Image = null;
             base.Dispose(disposing);
         }
 

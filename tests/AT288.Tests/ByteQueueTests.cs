@@ -48,6 +48,12 @@ namespace AT288.Tests
             wrapped.Enqueue(Bytes(8000, 2));
             Assert.Equal(8300, wrapped.Count);
             Assert.Equal(Bytes(300, 1).Concat(Bytes(8000, 2)).ToArray(), wrapped.Dequeue());
+
+            // A block longer than the whole array, queued from the middle of it.
+            ByteQueue large = QueueAt(4000);
+            byte[] block = Enumerable.Range(0, 13000).Select(i => (byte)i).ToArray();
+            large.Enqueue(block);
+            Assert.Equal(block, large.Dequeue());
         }
 
         [Fact]
@@ -61,6 +67,7 @@ namespace AT288.Tests
             Assert.Equal(3, queue.FindPattern(queue.GetNext(8192), new byte[] { 0x0d, 0x0a }));
             Assert.Equal(1, queue.FindPattern(new byte[] { (byte)'>', (byte)'T' }));
             Assert.Equal(1, queue.FindByte(0, (byte)'>'));
+            Assert.Equal(1, queue.FindByte((byte)'>'));
             Assert.Equal(8191, queue.FindByte((byte)'\r'));
             Assert.Equal(-1, queue.FindByte(queue.Tail, (byte)'>'));
         }

@@ -95,9 +95,10 @@ namespace SelbeNia.Util
                     }
                     else
                     {
-                        // Resize is called when the wrapped end would reach front. Landing exactly
-                        // on front would make full look the same as empty.
-                        if (end % m_Data.Length >= m_nFront) { Resize(length); }
+                        // Resize is called when the wrapped end would reach front, or a block longer
+                        // than the array would wrap more than once. Landing exactly on front would
+                        // make full look the same as empty.
+                        if (end - m_Data.Length >= m_nFront) { Resize(length); }
                         // Recomputed after a possible Resize, because the array is longer then and
                         // the copy may no longer need to wrap.
                         int size = Math.Min(m_Data.Length - m_nTail, length);
@@ -248,6 +249,8 @@ namespace SelbeNia.Util
                 if (IsRange(pos))
                 {
                     findPos = IndexOf(m_Data, data, pos);
+                    // In wrapped data, a search from the upper part goes on from the array start.
+                    if (findPos < 0 && pos >= m_nFront && m_nFront > m_nTail) { findPos = IndexOf(m_Data, data, 0); }
                     if (IsRange(findPos)) { return findPos; }
                 }
                 return -1;

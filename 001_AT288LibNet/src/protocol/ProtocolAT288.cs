@@ -507,8 +507,8 @@ namespace AT288Lib.Net.protocol
         }
 
         /// <summary>
-        /// Blocks for a reply matched by the whole command string. A send failure is reported as
-        /// AckHearteat, not as a send error.
+        /// Blocks for the next result ('C') reply, which setWriteResponse hands to this waiter. A
+        /// send failure is reported as AckHearteat, not as a send error.
         /// </summary>
         public ResultCode InventorySendPacket(String lpszCommand)
         {

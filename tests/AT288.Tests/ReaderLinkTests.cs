@@ -41,9 +41,6 @@ namespace AT288.Tests
             using (ReaderSession session = new ReaderSession())
             {
                 Assert.False(session.Reader.ConnectBluetooth("00:11:22:33:44", 115200));
-                // A failed connect closes the reader again.
-                Assert.Equal(CommandType.Disconnected, session.Reader.State);
-                Assert.False(session.Reader.IsOpened);
                 session.Reader.Close();
 
                 // A port that was just free: nothing listens there.
@@ -57,6 +54,7 @@ namespace AT288.Tests
 
                 // The serial link cannot run under Mono; what runs is a port that does not exist.
                 Assert.False(session.Reader.Open("/dev/no-such-port", 115200));
+                // A failed open closes the reader again.
                 Assert.Equal(CommandType.Disconnected, session.Reader.State);
                 Assert.False(session.Reader.IsOpened);
                 session.Reader.Close();

@@ -10,7 +10,6 @@ namespace AT288Lib.Net.protocol
 {
     class ProtocolAT288
     {
-        #region 1
         #region constants
         public const char ACT_SET_PROPERTY = 'x';
         public const char ACT_GET_PROPERTY = 'y';
@@ -140,9 +139,8 @@ namespace AT288Lib.Net.protocol
         private bool DEBUG_LOG;
         private readonly byte[] PACKET_SUFFIX = new byte[2] { 0x0d, 0x0a };
         #endregion
-        #endregion
 
-        #region 2
+        #region Constructor
         public ProtocolAT288()
         {
             // 4096-byte receive buffer. The read methods replace it with a new one before each
@@ -186,7 +184,7 @@ namespace AT288Lib.Net.protocol
         }
         #endregion
 
-        #region 3. Properties
+        #region Properties
         public bool isUseSerialNo
         {
             get { return m_isUseSerialNo; }
@@ -216,7 +214,7 @@ namespace AT288Lib.Net.protocol
         }
         #endregion
 
-        #region 6.1 Start/Stop
+        #region Start/Stop
 
 
         /// <summary>
@@ -402,7 +400,7 @@ namespace AT288Lib.Net.protocol
         #endregion
 
 
-        #region 6.2 Post/Send Packet
+        #region Post/Send Packet
         /// <summary>
         /// Fire-and-forget: it arms the watchdog and pauses 500 ms. No waiter is registered, so the
         /// reply arrives only through the device callback.
@@ -1046,7 +1044,7 @@ namespace AT288Lib.Net.protocol
         }
         #endregion
 
-        #region 6.9 ParsePacket
+        #region ParsePacket
         /// <summary>
         /// Parses one frame with its CRLF already stripped. Character 0 is the prefix, character 1
         /// the command and the rest is the payload. A frame shorter than two characters throws
@@ -1474,7 +1472,7 @@ namespace AT288Lib.Net.protocol
         #endregion
 
 
-        #region 6.14 InventoryFiltering
+        #region InventoryFiltering
         /// <summary>
         /// Sends a '&gt;' 'd' filter followed by each non-empty mask separated by spaces. The
         /// operation and action arguments appear in the log only.
@@ -1508,7 +1506,7 @@ namespace AT288Lib.Net.protocol
         }
         #endregion
 
-        #region 6.12 InventoryMemory
+        #region InventoryMemory
 
 
         public bool InventoryMemory(MemoryType m_ReadBank, int m_nReadOffset, int m_nReadLength)
@@ -2151,7 +2149,7 @@ namespace AT288Lib.Net.protocol
         }
         #endregion
 
-        #region 6.16 GetLockMask
+        #region GetLockMask
         /// <summary>
         /// Each list entry takes two bits, with the first entry highest: entry i is shifted left by
         /// (4-i)*2. Readable or Writable gives 2 and PermaLock gives 3, while other values add
@@ -2198,7 +2196,7 @@ namespace AT288Lib.Net.protocol
         }
         #endregion
 
-        #region 6.17 GetLockAction
+        #region GetLockAction
         /// <summary>
         /// Uses the same bit layout as GetLockMask, but Lock gives 2 and PermaLock gives 3. Both
         /// methods read m_lockList, so Lock must set it first; while it is still null, the foreach
@@ -2308,7 +2306,7 @@ namespace AT288Lib.Net.protocol
         #endregion
 
 
-        #region 7.Class
+        #region Classes
 
         /// <summary>
         /// Only count is changed, and only by OnCheckTimeout, once per tick.

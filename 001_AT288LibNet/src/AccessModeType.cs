@@ -3,7 +3,6 @@ namespace AT288Lib.Net
         /// <summary>
     /// The operation list which is to read/write/lock tag.
     /// </summary>
-    /*IGNORE*/
     public enum AccessModeType
     {
         User = 0,

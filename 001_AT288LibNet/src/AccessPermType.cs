@@ -3,7 +3,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// 태그속성을 위한 열거형
     /// </summary>
-    /*IGNORE*/
     public enum AccessPermType
     {
         /// <summary>

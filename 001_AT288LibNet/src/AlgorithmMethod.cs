@@ -17,7 +17,6 @@ namespace AT288Lib.Net
     ///      0x02 : DynamicQAdjust
     ///      0x03 : DynamicQThresh
     /// </remarks>
-    /*IGNORE*/
     public enum AlgorithmMethod
     {
         /// <summary>

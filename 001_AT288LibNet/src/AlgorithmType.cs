@@ -3,7 +3,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// 태그Q 알고리즘의 범위를 명시하기 위한 열거형
     /// </summary>
-    /*IGNORE*/
     public enum AlgorithmType
     {
         /// <summary>

@@ -3,7 +3,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// AT288Api::BaudType
     /// </summary>
-    /*IGNORE*/
     public enum BaudRateType
     {
         /// <summary>

@@ -4,7 +4,6 @@ namespace AT288Lib.Net
     /// EPC CLASS1, GEN2, ISO18000-63, ISO18000-6C사양 참조
     /// </summary>
     /// <remarks>Session - 재시작 Action 설정</remarks>
-    /*IGNORE*/
     public enum InventorySessionFlag
     {
         /// <summary>

@@ -5,7 +5,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// 태그 스캔 방식을 정의하기 위한 열거형
     /// </summary>
-    /*IGNORE*/
     public enum InventoryType
     {
         /// <summary>

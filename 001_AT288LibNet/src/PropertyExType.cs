@@ -3,7 +3,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// cType: 'y', 0:Get Property.
     /// </summary>
-    /*IGNORE*/
     public enum PropertyExType
     {
         /// <summary>

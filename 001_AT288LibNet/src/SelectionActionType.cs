@@ -3,7 +3,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// 마스킹 값의 태그 포함/미포함에 대한 방식을 정의하기 위한 열거형
     /// </summary>
-    /*IGNORE*/
     public enum SelectionActionType
     {
         /// <summary>

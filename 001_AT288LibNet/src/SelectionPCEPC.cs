@@ -3,7 +3,6 @@ namespace AT288Lib.Net
     /// <summary>
     /// .AT288Api.SelectTag(SelectionPCEPC pcEpc, ...)
     /// </summary>
-    /*IGNORE*/
     public enum SelectionPCEPC
     {
         /// <summary>

@@ -10,6 +10,5 @@ namespace AT288Lib.Net.protocol
     /// 0x01 : ON  -> Busy
     /// 0xff : Ping Pong
     /// </remarks>
-    /*IGNORE*/
     internal delegate void ActionEventHandler(CommandType state);
 }

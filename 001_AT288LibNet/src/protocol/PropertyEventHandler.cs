@@ -5,6 +5,5 @@ namespace AT288Lib.Net.protocol
     /// </summary>
     /// <param name="property">PropertyType, 상세한 사항은 문서 참조</param>
     /// <param name="value">value</param>
-    /*IGNORE*/
     internal delegate void PropertyEventHandler(PropertyType property, string value);
 }

@@ -5,6 +5,5 @@ namespace AT288Lib.Net.protocol
     /// </summary>
     /// <param name="property">PropertyExType,상세한 사항은 문서 참조</param>
     /// <param name="value">AT200100_APIImpl::Instance().Info("[property:%d][value:%s]", ucProperty, strValue);</param>
-    /*IGNORE*/
     internal delegate void PropertyExEventHandler(PropertyExType property, string value);
 }

@@ -14,6 +14,5 @@ namespace AT288Lib.Net.protocol
     /// cCmd & cType =  't', AT200100_APIImpl::Instance().Event("[state:%d][serial no:%s][tag:%s]", state, strSerialNo, strTag);</param>
     /// <param name="tag">PC+EPC
     /// cCmd & cType = 't', AT200100_APIImpl::Instance().Event("[state:%d][serial no:%s][tag:%s]", state, strSerialNo, strTag);</param>
-    /*IGNORE*/
     internal delegate void ReadTagEventHandler(CommandType state, string serialNo, string tag);
 }

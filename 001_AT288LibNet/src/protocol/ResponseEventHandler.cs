@@ -5,6 +5,5 @@ namespace AT288Lib.Net.protocol
     /// </summary>
     /// <param name="code">AT288Exception::ResultCode</param>
     /// <param name="msg">AT200100_APIImpl::Instance().Info("[code:0x%08x][msg:%s]", ucCode, strMsg.c_str());</param>
-    /*IGNORE*/
     internal delegate void ResponseEventHandler(int code, string msg);
 }

@@ -1,3 +1,4 @@
+using AT288Lib.Net.protocol;
 using SelbeNia.Diagnostics;
 using System;
 using System.Threading;
@@ -13,7 +14,7 @@ namespace AT288Lib.Net
     {
         public event DevInterface.AT288Handler AT288Event;
 
-        private global::AT288Lib.Net.protocol.ProtocolAT288 m_Protocol;
+        private ProtocolAT288 m_Protocol;
         private AsyncCallback m_AT288Callback;
         private bool DEBUG_LOG = false;
         private const string TAG = "ModuleAT288N";
@@ -45,7 +46,7 @@ namespace AT288Lib.Net
             // Built once so every asynchronous raise of AT288Event can share the same completion
             // handler.
             m_AT288Callback = new AsyncCallback(EndCallback);
-            m_Protocol = new global::AT288Lib.Net.protocol.ProtocolAT288();
+            m_Protocol = new ProtocolAT288();
         }
 
         public DevInterface.Device Stop()

@@ -104,7 +104,7 @@ namespace AT288Lib.Net
         private InventoryType m_InventoryType;
         private TagType m_TagType = TagType.ISO18000_6C_GEN2;
 
-        private global::AT288Lib.Net.DevInterface.Device m_Device;
+        private Device m_Device;
         private ModuleAT288 m_Module;
 
         private String m_strVersion;

@@ -4045,7 +4045,7 @@ namespace AT288Lib.Net
 
                             // The reported code is cast straight to CommandType. For example, the
                             // character '3' gives 0x33, and that value becomes the new state.
-                            m_State = (CommandType)(byte)nResID;
+                            m_State = (CommandType)nResID;
 
                             // The device reports a multiple 6C inventory even when single mode or
                             // 6B tags are in use. The code rewrites the state from the cached tag
@@ -4342,7 +4342,7 @@ namespace AT288Lib.Net
                         case PropertyExType.SerialNo:
                         {
                                 // 문자열 4 길이의 Serial No.
-                                string strRet = buf.ToString(); ;
+                                string strRet = buf.ToString();
                                 e = new PropertyExEventArgs(type, strRet);
                         }
                         break;
@@ -4350,7 +4350,7 @@ namespace AT288Lib.Net
                         case PropertyExType.NationalCode:
                         {
                                 // 256 바이트로 들어온 값을 length 길이껏 가져옴.
-                                string strRet = buf.Substring(0, length); ;
+                                string strRet = buf.Substring(0, length);
                                 e = new PropertyExEventArgs(type, strRet);
                         }
                         break;

@@ -223,7 +223,6 @@ namespace AT288Lib.Net.protocol
         /// </summary>
         public void Start(Device device, Reader reader)
         {
-            new TimerState();
             this.m_Device = device;
             this.m_reader = reader;
             this.m_Device.DataReceived += this.m_fnDataReceived;
@@ -737,7 +736,7 @@ namespace AT288Lib.Net.protocol
                 nResult = ResultCode.Timeout;
                 ATrace.WriteLine("ERROR. Protocol::Failed to Timeout data ({0}) - [{1}]",
                                                                     strPacket, ResultCodeHelper.GetString(nResult));
-                return szResponse; ;
+                return szResponse;
             }
 
             if (DEBUG_LOG) ATrace.WriteLine("<<< Protocol::SendPacket({0}, {1})", szResponse, szResponse.Length);
@@ -891,7 +890,7 @@ namespace AT288Lib.Net.protocol
                     string packet = Encoding.ASCII.GetString(dequeueData);
 
 
-                    if (DEBUG_LOG && DEBUG_LOG)
+                    if (DEBUG_LOG)
                         ATrace.WriteLine("RECV. [{0}] [{1:000}] [{2}]",
                                                 m_isBypassMode, packet.Length, packet);
 
@@ -1088,8 +1087,8 @@ namespace AT288Lib.Net.protocol
                                     char sVal = Convert.ToChar(strData);
                                     nState = Convert.ToInt32(sVal);
 
-                                    pro_State = (CommandType)((byte)nState);
-                                    m_Device.Callback((CommandType)((byte)nState), prefix, command, strData, 4);
+                                    pro_State = (CommandType)nState;
+                                    m_Device.Callback((CommandType)nState, prefix, command, strData, 4);
                                     Thread.Sleep(10);
                                 }
                             }

@@ -1531,8 +1531,7 @@ namespace AT288Lib.Net.protocol
                 // command is then null, and the method returns false with nothing sent.
                 if (m_isAT288N)
                 {
-                    // 0x40 is 64, the same limit as MAX_READ_WORD.
-                    if (nLength > 0x40)
+                    if (nLength > MAX_READ_WORD)
                     {
                         if (string.IsNullOrEmpty(m_strSelectionMask))
                         {
@@ -2002,7 +2001,7 @@ namespace AT288Lib.Net.protocol
                         // written.
                         strWData = m_strWriteValue.Substring(nRemainedLength, nLength);
                         int remainder = 0;
-                        if ((remainder = strWData.Length % 4) != 0)
+                        if ((remainder = strWData.Length % WORD_UNIT) != 0)
                         {
                             strWData = strWData.Substring(0, (nLength - remainder));
                         }
@@ -2051,7 +2050,7 @@ namespace AT288Lib.Net.protocol
                     {
                         strWData = m_strWriteValue.Substring(nRemainedLength, nLength);
                         int remainder = 0;
-                        if ((remainder = strWData.Length % 4) != 0)
+                        if ((remainder = strWData.Length % WORD_UNIT) != 0)
                         {
                             strWData = strWData.Substring(0, (nLength - remainder));
                         }

@@ -24,7 +24,7 @@ namespace AT288Lib.Net
             get { return m_Protocol.isUseSerialNo; }
         }
 
-        public ModelType m_ModelType
+        public ModelType ModelType
         {
             get { return m_Protocol.ModelType; }
         }
@@ -35,7 +35,7 @@ namespace AT288Lib.Net
             set { m_Protocol.AccessMode = value; }
         }
 
-        public int ResonseTime
+        public int ResponseTime
         {
             get { return m_Protocol.Timeout; }
             set { m_Protocol.Timeout = value; }

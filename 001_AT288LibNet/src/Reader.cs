@@ -791,7 +791,7 @@ namespace AT288Lib.Net
         {
             if (m_Module == null) return ModelType.None;
 
-            return m_Module.m_ModelType;
+            return m_Module.ModelType;
         }
 
         /// <summary>
@@ -815,7 +815,7 @@ namespace AT288Lib.Net
         /// <param name="timeout">value (3 seconds)</param>
         public void SetTimeout(int timeout)
         {
-            m_Module.ResonseTime = timeout;
+            m_Module.ResponseTime = timeout;
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace AT288Lib.Net
         private const char PACKET_EXTENTION_CODE = (char)126;  // 0x7E
 
         private const char PROPEX_GET_ALL = '0';              //
-        private const char RPOPEX_POWER = '1';				//
+        private const char PROPEX_POWER = '1';				//
         private const char PROPEX_POWER_GAIN = '2';			//     RFID ????? 33 dBm
         private const char PROPEX_TAG_TYPE = '3';				// 
         private const char PROPEX_CONNECT_TYPE = '4';			// 
@@ -2966,7 +2966,7 @@ namespace AT288Lib.Net
             try
             {
                 ATrace.WriteLine(">>> CReader::RequestDevicePower()");
-                if (m_Module.RequestPropertyEx(RPOPEX_POWER) == false)
+                if (m_Module.RequestPropertyEx(PROPEX_POWER) == false)
                 {
                     ATrace.WriteLine("ERROR. CReader::RequestDevicePower() - Failed to get RequestDevicePower - []");
                     return false;
@@ -2991,7 +2991,7 @@ namespace AT288Lib.Net
             {
                 try
                 {
-                    return Convert.ToInt32(m_Module.SendRequestPropertyEx(RPOPEX_POWER));
+                    return Convert.ToInt32(m_Module.SendRequestPropertyEx(PROPEX_POWER));
                 }
                 catch (AT288Exception ex)
                 {
@@ -3003,7 +3003,7 @@ namespace AT288Lib.Net
             {
                 try
                 {
-                    m_Module.SetPropertyEx(RPOPEX_POWER, value.ToString());
+                    m_Module.SetPropertyEx(PROPEX_POWER, value.ToString());
                 }
                 catch (AT288Exception ex)
                 {
@@ -3024,7 +3024,7 @@ namespace AT288Lib.Net
             try
             {
                 ATrace.WriteLine(">>> CReader::SetDevicePower()");
-                if (m_Module.SetPropertyEx(RPOPEX_POWER, (Boolean.FalseString.Equals(enabled.ToString())) ? 0 : 1) == false)
+                if (m_Module.SetPropertyEx(PROPEX_POWER, (Boolean.FalseString.Equals(enabled.ToString())) ? 0 : 1) == false)
                 {
                     ATrace.WriteLine("ERROR. CReader::SetDevicePower() - Failed to get SetDevicePower - []");
                     return false;

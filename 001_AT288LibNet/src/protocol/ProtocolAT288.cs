@@ -17,7 +17,7 @@ namespace AT288Lib.Net.protocol
         private const char PACKET_COMMAND_CODE = '>';
         private const char PACKET_EXTENTION_CODE = '~';
         public const char PROPEX_GET_ALL = '0';
-        public const char RPOPEX_POWER = '1';
+        public const char PROPEX_POWER = '1';
         public const char PROPEX_POWER_GAIN = '2';
         public const char PROPEX_TAG_TYPE = '3';
         public const char PROPEX_CONNECT_TYPE = '4';
@@ -1295,7 +1295,7 @@ namespace AT288Lib.Net.protocol
                     {
 
                         //Power
-                        case RPOPEX_POWER:
+                        case PROPEX_POWER:
                             {
                                 int nPower = Convert.ToInt32(strData);
                                 if (nPower > 0)

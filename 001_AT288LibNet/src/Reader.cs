@@ -3979,7 +3979,7 @@ namespace AT288Lib.Net
             return true;
         }
 
-        private Int32 BatteyStateEX
+        private Int32 BatteryStateEX
         {
             get
             {
@@ -3989,7 +3989,7 @@ namespace AT288Lib.Net
                 }
                 catch (AT288Exception ex)
                 {
-                    ATrace.WriteLine("ERROR. CReader::BatteyStateEX - Failed to get BatteyStateEX - [{0}]", ex.Message);
+                    ATrace.WriteLine("ERROR. CReader::BatteryStateEX - Failed to get BatteryStateEX - [{0}]", ex.Message);
                     return 0;
                 }
             }
@@ -4001,14 +4001,14 @@ namespace AT288Lib.Net
             // packed one byte each, high byte first. For example, "v1.2.3" gives 0x01020300. A
             // part over 255 spills into the next byte, and an empty part, as in "1..2", throws in
             // Convert.
-            String[] sub_space = System.Text.RegularExpressions.Regex.Replace(version, @"[^0-9.]", "").Split('.');
-            if (sub_space.Length < 1) return 0;
+            String[] versionParts = System.Text.RegularExpressions.Regex.Replace(version, @"[^0-9.]", "").Split('.');
+            if (versionParts.Length < 1) return 0;
 
             int resultVersion = 0;
-            int maxCount = sub_space.Length > 4 ? 4 : sub_space.Length;
+            int maxCount = versionParts.Length > 4 ? 4 : versionParts.Length;
             for (int count = 0; count < maxCount; count++)
             {
-                resultVersion |= (Convert.ToInt32(sub_space[count]) << ((3 - count) * 8));
+                resultVersion |= (Convert.ToInt32(versionParts[count]) << ((3 - count) * 8));
             }
 
             return resultVersion;
@@ -4357,17 +4357,17 @@ namespace AT288Lib.Net
 
                         case PropertyExType.DeviceVersion:
                         {
-                            String getVerison = buf.ToString();
+                            String deviceVersion = buf.ToString();
                             // The first two characters identify the model family. The m_isAT288N
                             // and m_isAT288N_MA flags gate Kill, InventoryMemory, continuous mode
                             // and the antenna time clamps. A version shorter than two characters
                             // throws.
-                            if (getVerison.Substring(0, 2).Equals("tg"))            // 버젼이 tg이면 AT288N 일반 모델.
+                            if (deviceVersion.Substring(0, 2).Equals("tg"))            // 버젼이 tg이면 AT288N 일반 모델.
                             {
                                 m_isAT288N = true;
                                 m_isAT288N_MA = false;
                             }
-                            else if (getVerison.Substring(0, 2).Equals("ma"))       // 버젼이 ma이면 AT288N 유지보수 모델.
+                            else if (deviceVersion.Substring(0, 2).Equals("ma"))       // 버젼이 ma이면 AT288N 유지보수 모델.
                             {
                                 m_isAT288N = true;
                                 m_isAT288N_MA = true;
@@ -4377,8 +4377,8 @@ namespace AT288Lib.Net
                                 m_isAT288N = false;
                                 m_isAT288N_MA = false;
                             }
-                            ATrace.WriteLine("<<< CReader::PropertyExType.DeviceVersion -[{0}]", getVerison.Substring(0, 2));
-                            e = new PropertyExEventArgs(type, getVerison);
+                            ATrace.WriteLine("<<< CReader::PropertyExType.DeviceVersion -[{0}]", deviceVersion.Substring(0, 2));
+                            e = new PropertyExEventArgs(type, deviceVersion);
                         }
                         break;
 

@@ -96,7 +96,7 @@ namespace AT288Lib.Net.DevInterface {
             m_isConnected = 1;
             ATrace.WriteLine("INFO. Connect Bluetooth ({0})", m_strAddress);
             m_state = CommandType.Connected;
-            char cType = Convert.ToChar(0x02);        
+            char cType = Convert.ToChar((byte)CommandType.Connected);        
             string strData = cType.ToString();        
             Callback(m_state, m_commandType, 'A', strData, m_length);
             return true;
@@ -122,7 +122,7 @@ namespace AT288Lib.Net.DevInterface {
             if (bClosed)
             {
                 m_state = CommandType.Disconnected;
-                char cType = Convert.ToChar(0x01);
+                char cType = Convert.ToChar((byte)CommandType.Disconnecting);
                 string strData = cType.ToString();
                 Callback(m_state, '>', 'A', strData, 4);
             }
@@ -134,7 +134,7 @@ namespace AT288Lib.Net.DevInterface {
             if (m_Client == null || !m_Client.Connected)
             {
                 ATrace.WriteLine("Write m_Client.Connected == false");
-                char cType = Convert.ToChar(0x01);
+                char cType = Convert.ToChar((byte)CommandType.Disconnecting);
                 string strData = cType.ToString();
                 Callback(CommandType.Disconnecting, '>', 'A', strData, 4);
                 return false;

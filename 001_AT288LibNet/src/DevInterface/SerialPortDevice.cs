@@ -95,7 +95,7 @@ namespace AT288Lib.Net.DevInterface
             m_isConnected = 1;
             m_state = CommandType.Connected;
 
-            char cType = Convert.ToChar(0x02);
+            char cType = Convert.ToChar((byte)CommandType.Connected);
             string strData = cType.ToString();
             // The payload is one char whose code matches CommandType.Connected.
             Callback(m_state, m_commandType, 'A', strData, m_length);
@@ -160,7 +160,7 @@ namespace AT288Lib.Net.DevInterface
             if (!m_isOpened)
             {
                 if(DEBUG_LOG) ATrace.WriteLine(">>> ERROR. m_port.not open ");
-                char cType = Convert.ToChar(0x01);
+                char cType = Convert.ToChar((byte)CommandType.Disconnecting);
                 string strData = cType.ToString();
                 // Reports Disconnecting with a fixed length of 4 although the payload is one char.
                 Callback(CommandType.Disconnecting, '>', 'A', strData, 4);
@@ -216,7 +216,7 @@ namespace AT288Lib.Net.DevInterface
                 {
                     ATrace.WriteLine(string.Format("ERROR. CarrierDetect:{0}, ClearToSend:{1}, DataSetReady:{2}", m_Port.CDHolding, m_Port.CtsHolding, m_Port.DsrHolding));
                     m_state = CommandType.Disconnected;
-                    char cType = Convert.ToChar(0x00);
+                    char cType = Convert.ToChar((byte)CommandType.Disconnected);
                     string strData = cType.ToString();
                     Callback(CommandType.Disconnected, '>', 'A', strData, 0);
                 }
@@ -314,7 +314,7 @@ namespace AT288Lib.Net.DevInterface
                         if (elapsedTime > mTimeout)
                         {
                             mSPDevice.m_state = CommandType.Timeout;
-                            char cType = Convert.ToChar(0x04);
+                            char cType = Convert.ToChar((byte)CommandType.Timeout);
                             string strData = cType.ToString();
                             mSPDevice.Callback(CommandType.Timeout, '>', 'A', strData, 0);
                             // Resets after firing so each start produces at most one Timeout

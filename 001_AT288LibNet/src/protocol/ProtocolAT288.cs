@@ -263,7 +263,7 @@ namespace AT288Lib.Net.protocol
                 m_nWatchTime = -1;
                 pro_State = CommandType.Timeout;
                 m_ReadWriteOperation = false;
-                char ch = System.Convert.ToChar(4);
+                char ch = System.Convert.ToChar((byte)CommandType.Timeout);
                 String packet = ch.ToString();
                 RemoveAllCommand();
                 m_Device.Callback(CommandType.StopOperation, PACKET_COMMAND_CODE, Act_Action, packet, 4);
@@ -1230,7 +1230,7 @@ namespace AT288Lib.Net.protocol
 
                                         if (m_nActivateFlags == ACTIVATEFLAG_ALL)
                                         {
-                                            nState = 0x05;
+                                            nState = (byte)CommandType.Activate;
                                             char sVal = Convert.ToChar(nState);
                                             string packetTemp = sVal.ToString();
                                             pro_State = CommandType.StopOperation;
@@ -1307,7 +1307,7 @@ namespace AT288Lib.Net.protocol
                                     pro_State = CommandType.Disconnected;
                                 }
 
-                                char val = Convert.ToChar(nPower > 0 ? 0x02 : 0x00);
+                                char val = Convert.ToChar((byte)(nPower > 0 ? CommandType.Connected : CommandType.Disconnected));
 
                                 strTemp1 = val.ToString();
                                 m_Device.Callback(pro_State, PACKET_COMMAND_CODE, Act_Action, strTemp1, 4);
@@ -1326,7 +1326,7 @@ namespace AT288Lib.Net.protocol
 
                                     if (m_nActivateFlags == ACTIVATEFLAG_ALL)
                                     {
-                                        byte val = 5;
+                                        byte val = (byte)CommandType.Activate;
                                         char sVal = Convert.ToChar(val);
                                         string packetTemp = sVal.ToString();
                                         pro_State = CommandType.StopOperation;
@@ -1353,7 +1353,7 @@ namespace AT288Lib.Net.protocol
 
                                     if (m_nActivateFlags == ACTIVATEFLAG_ALL)
                                     {
-                                        byte val = 5;
+                                        byte val = (byte)CommandType.Activate;
                                         char sVal = Convert.ToChar(val);
                                         string packetTemp = sVal.ToString();
                                         pro_State = CommandType.StopOperation;
@@ -1374,7 +1374,7 @@ namespace AT288Lib.Net.protocol
                                     if (DEBUG_LOG) ATrace.WriteLine($"m_ConnectType==(connType ==0?ConnectType.Bluetooth:ConnectType.USB           {m_ConnectType}");
                                     if (pro_State != CommandType.Connected && pro_State != CommandType.StopOperation)
                                     {
-                                        byte val = 2;
+                                        byte val = (byte)CommandType.Connected;
                                         char sVal = Convert.ToChar(val);
                                         string packetTemp = sVal.ToString();
                                         pro_State = CommandType.Connected;
@@ -1393,7 +1393,7 @@ namespace AT288Lib.Net.protocol
 
                                 if (m_nActivateFlags == ACTIVATEFLAG_ALL)
                                 {
-                                    byte val = 5;
+                                    byte val = (byte)CommandType.Activate;
                                     strTemp1 = Convert.ToChar(val).ToString();
                                     pro_State = CommandType.StopOperation;
                                     m_Device.Callback(CommandType.StopOperation, PACKET_COMMAND_CODE, Act_Action, strTemp1, 4);
